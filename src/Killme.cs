@@ -73,7 +73,7 @@ public class Killme : MonoBehaviour {
 	/// Branches are tried in order, so only the first matching one runs on each contact.
 	/// </summary>
 	void OnTriggerEnter2D (Collider2D collider) {
-		if (gameObject.tag == "Bullets" && collider.gameObject.tag == "enemyAcidBall" || collider.gameObject.tag == "enemyWaterBall" || collider.gameObject.tag == "enemyFireBall"){
+		if (gameObject.tag == "Bullets" && (collider.gameObject.tag == "enemyAcidBall" || collider.gameObject.tag == "enemyWaterBall" || collider.gameObject.tag == "enemyFireBall")){
 			Destroy (collider.gameObject);
 			Player.GetComponent<AudioSource> ().PlayOneShot (bumpbullets, 0.2f);
 			Destroy (gameObject);
