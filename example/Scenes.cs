@@ -88,7 +88,7 @@ public static class Scenes {
 	/// Puts a thing with that tag just ahead of the player, as the level's spawner would.
 	/// </summary>
 	public static void Spawn (string tag) {
-		Vector3 player = GameObject.Find ("PlayerBird").transform.position;
+		Vector3 player = (GameObject.Find ("PlayerBird") ?? throw new ArgumentException ("no player in this scene")).transform.position;
 		GameObject thing = Body (tag, tag, 0, true);
 		thing.transform.position = new Vector3 (player.x + 1, player.y, 0);
 		thing.AddComponent<Animator> ();

@@ -93,7 +93,7 @@ namespace UnityEngine {
 			Time.deltaTime = step * Time.timeScale;
 			clock += frame * Time.timeScale;
 			Time.time = (float)clock;
-			foreach (MonoBehaviour b in Behaviours ().Where (b => !b.started)) {
+			foreach (MonoBehaviour b in Behaviours ().Where (b => Live (b) && !b.started)) {
 				b.started = true;
 				Send (b, "Start");
 			}
@@ -211,7 +211,7 @@ namespace UnityEngine {
 
 		static bool Live (MonoBehaviour b) => b.enabled && b.gameObject.activeSelf && objects.Contains (b.gameObject);
 
-		static List<MonoBehaviour> Behaviours () => objects.SelectMany (o => o.GetComponents<MonoBehaviour> ()).Where (Live).ToList ();
+		static List<MonoBehaviour> Behaviours () => objects.SelectMany (o => o.GetComponents<MonoBehaviour> ()).ToList ();
 
 		static void SendAll (string message) {
 			foreach (MonoBehaviour b in Behaviours ().Where (Live)) {
