@@ -567,7 +567,7 @@ public class BirdMovement : MonoBehaviour
             Destroy(collider.gameObject, 0.5f);
             theMsg = "Bitten !!";
 
-            GetComponent<Renderer>().material.color = new Color(1f, 0f, 0f, 0.7f);
+            Dragon.GetComponent<Renderer>().material.color = new Color(1f, 0f, 0f, 0.7f);
             showMsg = true;
             Invoke("stopShowMsg", 3);
             // Only in mode 0 does a bite also cost a life.

@@ -91,15 +91,15 @@ public class Killme : MonoBehaviour {
 			Destroy(collider.gameObject);
 			Player.GetComponent<AudioSource> ().PlayOneShot (bumpbullets, 0.2f);
 
-		}else if (collider.gameObject.tag == "shieldgreen" && collider.gameObject.tag == "enemyAcidBall" || collider.gameObject.tag == "enemyWaterBall" || collider.gameObject.tag == "enemyFireBall") {
+		}else if (collider.gameObject.tag == "shieldgreen" && (gameObject.tag == "enemyAcidBall" || gameObject.tag == "enemyWaterBall" || gameObject.tag == "enemyFireBall")) {
 			Destroy (gameObject);
 			Player.GetComponent<AudioSource> ().PlayOneShot (bumpbullets, 0.2f);
 
-		}else if (collider.gameObject.tag == "shieldred" && collider.gameObject.tag == "enemyAcidBall" || collider.gameObject.tag == "enemyWaterBall" || collider.gameObject.tag == "enemyFireBall") {
+		}else if (collider.gameObject.tag == "shieldred" && (gameObject.tag == "enemyAcidBall" || gameObject.tag == "enemyWaterBall" || gameObject.tag == "enemyFireBall")) {
 			Destroy (gameObject);
 			Player.GetComponent<AudioSource> ().PlayOneShot (bumpbullets, 0.2f);
 
-		}else if (collider.gameObject.tag == "shieldblue" && collider.gameObject.tag == "enemyAcidBall" || collider.gameObject.tag == "enemyWaterBall" || collider.gameObject.tag == "enemyFireBall") {
+		}else if (collider.gameObject.tag == "shieldblue" && (gameObject.tag == "enemyAcidBall" || gameObject.tag == "enemyWaterBall" || gameObject.tag == "enemyFireBall")) {
 			Destroy (gameObject);
 			Player.GetComponent<AudioSource> ().PlayOneShot (bumpbullets, 0.2f);
 		}

@@ -93,6 +93,7 @@ public class enemyDragon : MonoBehaviour {
 				vel.x = Player.transform.position.x + xtemp;
 				step = speed * Time.deltaTime * DraSpeed;
 			}
+			transform.position = Vector3.MoveTowards(transform.position, vel, step);
 
 		} else if (life <= 0) {
 
@@ -110,7 +111,6 @@ public class enemyDragon : MonoBehaviour {
 			gameObject.GetComponent<Rigidbody2D> ().gravityScale = 0.5f;
 			Destroy(gameObject,1);
 		}
-		transform.position = Vector3.MoveTowards(transform.position, vel, step);
 	}
 
 	void OnTriggerEnter2D (Collider2D collider){
@@ -194,8 +194,8 @@ public class enemyDragon : MonoBehaviour {
 
 	void Fire () {
 		// The first shot comes once Time.time reaches 2; after that the enemy fires every 5
-		// seconds.
-		if (Time.time >= shootTime) {
+		// seconds while it has life.
+		if (Time.time >= shootTime && life > 0) {
 			Vector3 tempo = gameObject.transform.position;
 			// The spawn point is shifted 0.2 left and 0.3 up from the enemy's centre, so the shot
 			// starts near the mouth and not on the body.

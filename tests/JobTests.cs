@@ -195,10 +195,10 @@ public class JobTests {
 		Eat (hazard);
 		Assert.Contains (message, Engine.screen);
 		Assert.Equal (2, Bird.Heart);
+		Assert.NotEqual (tint, Tint ("b1"));
 		if (hazard.EndsWith ("Spider")) {
 			Assert.Equal (0f, Bird.forwardSpeed);
 		} else {
-			Assert.NotEqual (tint, Tint ("b1"));
 			Assert.True (Find ("PlayerBird").GetComponent<Rigidbody2D> ().velocity.x < forward);
 		}
 		Play ("wait " + (seconds - 0.1f));
@@ -344,15 +344,17 @@ public class JobTests {
 	}
 
 	[Theory]
-	[InlineData ("Bullets", "enemyAcidBall", true)]
-	[InlineData ("Bullets", "enemyWaterBall", true)]
-	[InlineData ("Bullets", "enemyFireBall", true)]
-	[InlineData ("iceAttack", "enemyFireBall", false)]
-	[InlineData ("BlackBall", "enemyFireBall", false)]
-	public void PlayerShotsClashWithEnemyBalls (string shot, string ball, bool shotGoes) {
+	[InlineData ("Bullets", "enemyAcidBall", true, true)]
+	[InlineData ("Bullets", "enemyWaterBall", true, true)]
+	[InlineData ("Bullets", "enemyFireBall", true, true)]
+	[InlineData ("iceAttack", "enemyFireBall", false, true)]
+	[InlineData ("BlackBall", "enemyFireBall", false, true)]
+	[InlineData ("shieldgreen", "enemyFireBall", false, true)]
+	[InlineData ("fireAttack", "enemyWaterBall", false, false)]
+	public void PlayerShotsClashWithEnemyBalls (string shot, string ball, bool shotGoes, bool ballGoes) {
 		Run ("classic 0");
 		string log = Play ("spawn " + shot, "spawn " + ball, "touch " + shot + " " + ball);
-		Assert.Contains ("Destroy " + ball, log);
+		Assert.Equal (ballGoes, log.Contains ("Destroy " + ball));
 		Assert.Equal (shotGoes, log.Contains ("Destroy " + shot));
 	}
 
@@ -418,13 +420,16 @@ public class JobTests {
 
 	[Fact]
 	public void TheEnemyDropsOneEyeFallsAndGoesAtNoLife () {
-		Run ("Power 30");
+		Run ("Power 30", "DraSpeed 1.5");
 		string log = Play ("spawn fireAttack", "touch fireAttack BossDra", "wait 0.5");
 		Assert.Single (Made (log), "eye");
 		GameObject boss = Find ("BossDra");
 		Assert.Equal ("deadDra", boss.GetComponent<SpriteRenderer> ().sprite.name);
 		Assert.Equal (0.5f, boss.GetComponent<Rigidbody2D> ().gravityScale);
 		Assert.False (boss.GetComponent<Collider2D> ().enabled);
+		float height = boss.transform.position.y;
+		Play ("wait 0.02");
+		Assert.Equal (boss.GetComponent<Rigidbody2D> ().velocity.y * 0.02f, boss.transform.position.y - height, 4);
 		Assert.Contains ("Destroy BossDra", Play ("wait 0.6"));
 	}
 
