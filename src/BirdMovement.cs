@@ -732,7 +732,7 @@ public class BirdMovement : MonoBehaviour
             Invoke("diesoundFunc", 0.5f);
             // The instance flag stops physics. The static flag stops both shooting routines.
             dead = true;
-            DEAD = (true);
+            DEAD = true;
             Dragon.GetComponent<Animator>().enabled = false;
             Dragon.GetComponent<SpriteRenderer>().sprite = deadDra;
             // With the collider off, no further triggers or collisions reach this object.
@@ -780,7 +780,6 @@ public class BirdMovement : MonoBehaviour
         }
         // pos holds the position recorded in the last Update or bullet shot. The ball starts 0.5
         // below it.
-        pos.x = pos.x;
         pos.y -= 0.5f;
         EnergyBall = true;
         Rigidbody2D bullInstance;

@@ -57,11 +57,11 @@ public class Score : MonoBehaviour {
 	void OnGUI()
 	{
 		// The PingPong periods differ (0.4 to 1.0), so each button's red-to-green colour cycles at
-		// its own rate. Dividing by 1 leaves the value unchanged.
-		float r1 = Mathf.PingPong(Time.time,  0.4f) / 1f;
-		float r2 = Mathf.PingPong(Time.time,  0.6f) / 1f;
-		float r3 = Mathf.PingPong(Time.time,  0.8f) / 1f;
-		float r4 = Mathf.PingPong(Time.time,  1.0f) / 1f;
+		// its own rate.
+		float r1 = Mathf.PingPong(Time.time,  0.4f);
+		float r2 = Mathf.PingPong(Time.time,  0.6f);
+		float r3 = Mathf.PingPong(Time.time,  0.8f);
+		float r4 = Mathf.PingPong(Time.time,  1.0f);
 
 		GUIStyle labelGUIStyle = new GUIStyle();
 		labelGUIStyle.fontSize = Screen.height / 15; 	

@@ -180,9 +180,7 @@ public class enemyDragon : MonoBehaviour {
 	/// </summary>
 	void Open() {
 
-		float temp = 0;
-		temp = Random.Range (20, 35);
-		xtemp = temp / 10;
+		xtemp = Random.Range (20, 35) / 10f;
 		// After an acid hit the height is frozen. greeHitOn clears the flag 3 seconds later, and
 		// each call while the flag is set schedules another clear.
 		if (!greenHit) {
