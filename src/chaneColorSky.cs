@@ -50,8 +50,8 @@ public class chaneColorSky : MonoBehaviour {
 
 		// Every object with this script recolours all "sky2" objects, so with several instances
 		// the last one to start sets the colour.
-		GameObject[] Lava = GameObject.FindGameObjectsWithTag ("sky2");
-		foreach (GameObject t in Lava) {
+		GameObject[] nearSkies = GameObject.FindGameObjectsWithTag ("sky2");
+		foreach (GameObject t in nearSkies) {
 			t.GetComponent <Renderer> ().material.color = randomColour;
 		}
 	}

@@ -24,13 +24,13 @@ public class enemyDragon : MonoBehaviour {
 	public static enemyDragon instance;
 
 	public float speed = 2;
-	float ytemp;
-	float xtemp;
+	float targetY;
+	float offsetX;
 	float step;
 	float shootTime = 2;
 	float powerBall;
 
-	Vector3 vel = new Vector3();
+	Vector3 target = new Vector3();
 	
 	GameObject Player;
 
@@ -74,7 +74,7 @@ public class enemyDragon : MonoBehaviour {
 	void OnEnable() {
 		life = 30;
 		maxlife = 30;
-		InvokeRepeating("Open",1f,1f);
+		InvokeRepeating("Retarget",1f,1f);
 	}
 	
 	void Update () {
@@ -83,17 +83,17 @@ public class enemyDragon : MonoBehaviour {
 			// When forwardSpeed is exactly 5, a fixed factor of 5 is used instead of the stored
 			// DraSpeed.
 			if(Player.GetComponent<BirdMovement>().forwardSpeed == 5){
-				vel.y = ytemp ;
-				vel.z = transform.position.z;
-				vel.x = Player.transform.position.x + xtemp;
+				target.y = targetY ;
+				target.z = transform.position.z;
+				target.x = Player.transform.position.x + offsetX;
 				step = speed * Time.deltaTime*5;
 			}else{
-				vel.y = ytemp ;
-				vel.z = transform.position.z;
-				vel.x = Player.transform.position.x + xtemp;
+				target.y = targetY ;
+				target.z = transform.position.z;
+				target.x = Player.transform.position.x + offsetX;
 				step = speed * Time.deltaTime * DraSpeed;
 			}
-			transform.position = Vector3.MoveTowards(transform.position, vel, step);
+			transform.position = Vector3.MoveTowards(transform.position, target, step);
 
 		} else if (life <= 0) {
 
@@ -178,15 +178,15 @@ public class enemyDragon : MonoBehaviour {
 	/// Picks a new x offset of 2.0 to 3.4 ahead of the player (an integer 20–34 divided by 10)
 	/// every second.
 	/// </summary>
-	void Open() {
+	void Retarget() {
 
-		xtemp = Random.Range (20, 35) / 10f;
-		// After an acid hit the height is frozen. greeHitOn clears the flag 3 seconds later, and
+		offsetX = Random.Range (20, 35) / 10f;
+		// After an acid hit the height is frozen. greenHitOff clears the flag 3 seconds later, and
 		// each call while the flag is set schedules another clear.
 		if (!greenHit) {
-			ytemp = Random.Range (5.3f, 8.2f);
+			targetY = Random.Range (5.3f, 8.2f);
 		}else{
-			Invoke("greeHitOn",3f);
+			Invoke("greenHitOff",3f);
 		}
 	}
 
@@ -194,20 +194,20 @@ public class enemyDragon : MonoBehaviour {
 		// The first shot comes once Time.time reaches 2; after that the enemy fires every 5
 		// seconds while it has life.
 		if (Time.time >= shootTime && life > 0) {
-			Vector3 tempo = gameObject.transform.position;
+			Vector3 spawnPos = gameObject.transform.position;
 			// The spawn point is shifted 0.2 left and 0.3 up from the enemy's centre, so the shot
 			// starts near the mouth and not on the body.
-			tempo.x -= 0.2f;
-			tempo.y += 0.3f;
+			spawnPos.x -= 0.2f;
+			spawnPos.y += 0.3f;
 			Rigidbody2D attack;
 			if(rand == 1){
-				attack = Instantiate (acidBallPrefab, tempo, transform.rotation) as Rigidbody2D;
+				attack = Instantiate (acidBallPrefab, spawnPos, transform.rotation) as Rigidbody2D;
 				attack.AddForce (Vector3.left * 10);
 			}else if(rand == 2){
-				attack = Instantiate (iceBallPrefab, tempo, transform.rotation) as Rigidbody2D;
+				attack = Instantiate (iceBallPrefab, spawnPos, transform.rotation) as Rigidbody2D;
 				attack.AddForce (Vector3.left * 10);
 			}else{
-				attack = Instantiate (fireBallPrefab, tempo, transform.rotation) as Rigidbody2D;
+				attack = Instantiate (fireBallPrefab, spawnPos, transform.rotation) as Rigidbody2D;
 				attack.AddForce (Vector3.left * 10);
 			}
 			Player.GetComponent<AudioSource>().PlayOneShot(woosh,0.5f);
@@ -216,7 +216,7 @@ public class enemyDragon : MonoBehaviour {
 
 		}
 	}
-	void greeHitOn() {
+	void greenHitOff() {
 		greenHit = false;
 	}
 }

@@ -391,8 +391,8 @@ public class JobTests {
 		Assert.Equal (2, Regex.Matches (log, "Instantiate " + ball).Count);
 		Assert.Equal (2, Regex.Matches (log, "plays woosh").Count);
 		enemyDragon enemy = Find ("BossDra").GetComponent<enemyDragon> ();
-		float ahead = (float)typeof (enemyDragon).GetField ("xtemp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (enemy);
-		float high = (float)typeof (enemyDragon).GetField ("ytemp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (enemy);
+		float ahead = (float)typeof (enemyDragon).GetField ("offsetX", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (enemy);
+		float high = (float)typeof (enemyDragon).GetField ("targetY", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (enemy);
 		Assert.InRange (ahead, 2f, 3.4f);
 		Assert.InRange (high, 5.3f, 8.2f);
 		Vector3 before = enemy.transform.position;
